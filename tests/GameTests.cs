@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using DxLibDLL;
+using Taiko;
+using Taiko.Bamen;
+using Xunit;
+
+namespace TJA.Tests
+{
+    /// <summary>
+    /// Runs the screens as Taiko_GameMain's loop does, on the DxLib stand-in with no window. Keys
+    /// are set through the stand-in's key state, and the sounds played are read from standard
+    /// output.
+    /// </summary>
+    public class GameTests
+    {
+        static Taiko_BamenControl Control => Taiko_BamenControl.Singleton_pattern;
+        readonly StringWriter output = new StringWriter();
+
+        public GameTests()
+        {
+            Console.SetOut(output);
+        }
+
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        static Taiko_BamenBase Screen => Field<Taiko_BamenBase>(Control, "nowBamen");
+
+        static void Frame()
+        {
+            Taiko_Nyuryoku.Singleton_pattern.Taiko_Koushin();
+            Control.Koushin();
+            Control.Byoga();
+        }
+
+        static void Frames(int count)
+        {
+            for (int i = 0; i < count; i++) Frame();
+        }
+
+        /// <summary>Holds the key down for one frame, then lets it go.</summary>
+        static void Press(int key)
+        {
+            DX.KeyState[key] = 1;
+            Frame();
+            DX.KeyState[key] = 0;
+        }
+
+        string[] Sounds => output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+
+        [Fact]
+        public void BootScreenHandsOverToSongSelectOnItsFrame500()
+        {
+            Assert.IsType<Bamen_Loading>(Field<Taiko_BamenBase>(new Taiko_BamenControl(), "nowBamen"));
+            Control.ChangeBamen("Loading");
+            Frames(500);
+            Assert.IsType<Bamen_Loading>(Screen);
+            Frame();
+            Assert.IsType<Bamen_SongSelect>(Screen);
+        }
+
+        [Fact]
+        public void EnterOnSongSelectPlaysDonAndLoadsTheSong()
+        {
+            Control.ChangeBamen("SongSelect");
+            Frame();
+            Press(28);
+            Assert.Equal(new[] { "Sound\\Don.ogg" }, Sounds);
+            Assert.IsType<Bamen_SongLoading>(Screen);
+        }
+
+        [Fact]
+        public void SongLoadingHandsOverToThePlayScreenOnItsFrame300()
+        {
+            Control.ChangeBamen("SongLoading");
+            Frames(300);
+            Assert.IsType<Bamen_SongLoading>(Screen);
+            Frame();
+            Assert.IsType<Bamen_Enso>(Screen);
+        }
+
+        [Fact]
+        public void PlayScreenScrollsTheOniNotesStartsTheSongAndPlaysTheDrum()
+        {
+            Control.ChangeBamen("Enso");
+            var chips = Field<TJADotNet.TJADotNet>(Screen, "TJA").Chart.Courses[3].Chip.Common.Where(chip => chip.IsNote).ToList();
+            var start = DateTime.Now;
+            while (!Sounds.Contains("Songs\\憎悪と醜悪の花束.ogg"))
+            {
+                Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(10), "the song never started");
+                Frame();
+                Thread.Sleep(10);
+            }
+            Assert.True(DateTime.Now - start > TimeSpan.FromSeconds(2.9), "the song started before the lead-in ended");
+
+            Thread.Sleep(20);
+            Frame();
+            Assert.False(chips.First().CanShow);
+            Assert.True(chips.First().IsHitted);
+            Assert.True(chips.Last().CanShow);
+            Assert.Contains(TJADotNet.Format.Notes.KatBig, chips.Select(chip => chip.NoteType));
+
+            var drum = new Dictionary<int, string> { { 33, "Sound\\Don.ogg" }, { 36, "Sound\\Don.ogg" }, { 32, "Sound\\Ka.ogg" }, { 37, "Sound\\Ka.ogg" } };
+            foreach (var key in drum)
+            {
+                Press(key.Key);
+                Frame();
+                Assert.Equal(key.Value, Sounds.Last());
+            }
+            Assert.Equal(5, Sounds.Length);
+        }
+
+        [Fact]
+        public void EnterOnTheResultScreenReturnsToSongSelect()
+        {
+            Control.ChangeBamen("Result");
+            Frame();
+            Press(28);
+            Assert.IsType<Bamen_SongSelect>(Screen);
+        }
+
+        [Fact]
+        public void KeyCountsStartAtOneOnTheFrameAKeyGoesDownAndResetOnRelease()
+        {
+            var keys = Taiko_Nyuryoku.Singleton_pattern;
+            DX.KeyState[32] = 1;
+            keys.Taiko_Koushin();
+            Assert.Equal(1, keys.Taiko_GetCount(32));
+            keys.Taiko_Koushin();
+            Assert.Equal(2, keys.Taiko_GetCount(32));
+            DX.KeyState[32] = 0;
+            keys.Taiko_Koushin();
+            Assert.Equal(0, keys.Taiko_GetCount(32));
+        }
+
+        [Fact]
+        public void ChangingToAnUnknownScreenThrows()
+        {
+            Assert.Throws<KeyNotFoundException>(() => Control.ChangeBamen("Nowhere"));
+        }
+    }
+}
