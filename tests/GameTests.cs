@@ -40,9 +40,14 @@ namespace TJA.Tests
             Control.Byoga();
         }
 
-        static void Frames(int count)
+        /// <summary>The screen stays for its frames 0 to frame - 1 and changes on that frame.</summary>
+        static void AssertHandsOver<TFrom, TTo>(string name, int frame)
         {
-            for (int i = 0; i < count; i++) Frame();
+            Control.ChangeBamen(name);
+            for (int i = 0; i < frame; i++) Frame();
+            Assert.IsType<TFrom>(Screen);
+            Frame();
+            Assert.IsType<TTo>(Screen);
         }
 
         /// <summary>Holds the key down for one frame, then lets it go.</summary>
@@ -59,11 +64,7 @@ namespace TJA.Tests
         public void BootScreenHandsOverToSongSelectOnItsFrame500()
         {
             Assert.IsType<Bamen_Loading>(Field<Taiko_BamenBase>(new Taiko_BamenControl(), "nowBamen"));
-            Control.ChangeBamen("Loading");
-            Frames(500);
-            Assert.IsType<Bamen_Loading>(Screen);
-            Frame();
-            Assert.IsType<Bamen_SongSelect>(Screen);
+            AssertHandsOver<Bamen_Loading, Bamen_SongSelect>("Loading", 500);
         }
 
         [Fact]
@@ -79,11 +80,7 @@ namespace TJA.Tests
         [Fact]
         public void SongLoadingHandsOverToThePlayScreenOnItsFrame300()
         {
-            Control.ChangeBamen("SongLoading");
-            Frames(300);
-            Assert.IsType<Bamen_SongLoading>(Screen);
-            Frame();
-            Assert.IsType<Bamen_Enso>(Screen);
+            AssertHandsOver<Bamen_SongLoading, Bamen_Enso>("SongLoading", 300);
         }
 
         [Fact]
