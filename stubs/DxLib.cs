@@ -174,6 +174,7 @@ namespace DxLibDLL
         /// <summary>Only the alpha is kept: the add mode draws as a normal blend at that alpha.</summary>
         public static int SetDrawBlendMode(int BlendMode, int BlendParam)
         {
+            blend?.Dispose();
             blend = null;
             if (BlendMode == DX_BLENDMODE_NOBLEND) return 0;
             blend = new ImageAttributes();
