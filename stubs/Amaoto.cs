@@ -13,8 +13,8 @@ namespace Amaoto
     }
 
     /// <summary>
-    /// Counts from begin towards end, one step for each whole interval (in microseconds) passed.
-    /// A looping counter goes back to begin on reaching end; one that doesn't stays at end.
+    /// Counts from begin to end, one step for each whole interval (in microseconds) passed.
+    /// A looping counter goes back to begin after end; one that doesn't stays at end.
     /// </summary>
     public class Counter
     {
@@ -50,7 +50,7 @@ namespace Amaoto
             lastTime += steps * interval;
             if (isLoop)
             {
-                Value = begin + (Value - begin + steps) % (end - begin);
+                Value = begin + (Value - begin + steps) % (end - begin + 1);
             }
             else
             {
@@ -80,6 +80,11 @@ namespace Amaoto
         {
             DX.GetGraphSize(handle, out int width, out int height);
             Draw(x, y, new Rectangle(0, 0, width, height));
+        }
+
+        public void Dispose()
+        {
+            DX.DeleteGraph(handle);
         }
 
         public void Draw(int x, int y, Rectangle rectangle)

@@ -155,6 +155,13 @@ namespace DxLibDLL
             return graphs.Count - 1;
         }
 
+        public static int DeleteGraph(int GrHandle)
+        {
+            if (GrHandle < 0) return -1;
+            graphs[GrHandle].Dispose();
+            return 0;
+        }
+
         public static int GetGraphSize(int GrHandle, out int SizeX, out int SizeY)
         {
             SizeX = SizeY = 0;

@@ -26,8 +26,8 @@ namespace TJADotNet
 
         /// <summary>
         /// Reads NAME:VALUE headers and each #START to #END course. A measure ends at a comma and
-        /// lasts 4 x #MEASURE beats at the BPM in force, shared evenly by its digits; the first
-        /// starts at -OFFSET seconds.
+        /// lasts 4 beats at the BPM in force, shared evenly by its digits; the first starts at
+        /// -OFFSET seconds.
         /// </summary>
         public TJADotNet(string text)
         {
@@ -95,7 +95,6 @@ namespace TJADotNet
 
         double bpm;
         double scroll = 1;
-        double measureLength = 1;
         double time;
 
         internal Course(double bpm, double offset)
@@ -117,23 +116,18 @@ namespace TJADotNet
                     string argument = command.Length > 1 ? command[1].Trim() : "";
                     if (command[0] == "#BPMCHANGE") bpm = TJADotNet.Number(argument);
                     if (command[0] == "#SCROLL") scroll = TJADotNet.Number(argument);
-                    if (command[0] == "#MEASURE")
-                    {
-                        string[] fraction = argument.Split('/');
-                        measureLength = TJADotNet.Number(fraction[0]) / TJADotNet.Number(fraction[1]);
-                    }
                     continue;
                 }
                 if (!started) AddChip(Notes.None);
                 started = true;
                 int note = item[0] - '0';
                 if (note >= 1 && note <= 4) AddChip((Notes)note);
-                time += BeatTime() * 4 * measureLength / digits;
+                time += BeatTime() * 4 / digits;
             }
             if (!started)
             {
                 AddChip(Notes.None);
-                time += BeatTime() * 4 * measureLength;
+                time += BeatTime() * 4;
             }
         }
 

@@ -50,12 +50,13 @@ namespace TJA.Tests
             Assert.IsType<TTo>(Screen);
         }
 
-        /// <summary>Holds the key down for one frame, then lets it go.</summary>
+        /// <summary>Holds the key down for one frame, then lets it go for one.</summary>
         static void Press(int key)
         {
             DX.KeyState[key] = 1;
             Frame();
             DX.KeyState[key] = 0;
+            Frame();
         }
 
         string[] Sounds => output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
@@ -71,9 +72,14 @@ namespace TJA.Tests
         public void EnterOnSongSelectPlaysDonAndLoadsTheSong()
         {
             Control.ChangeBamen("SongSelect");
-            Frame();
+            for (var start = DateTime.Now; DateTime.Now - start < TimeSpan.FromSeconds(1.3); Thread.Sleep(5)) Frame();
+            // The don key plays a handle loaded once: a press loads no new one.
+            Press(33);
+            int handle = DX.LoadSoundMem("Sound\\Ka.ogg");
+            Press(33);
+            Assert.Equal(handle + 1, DX.LoadSoundMem("Sound\\Ka.ogg"));
             Press(28);
-            Assert.Equal(new[] { "Sound\\Don.ogg" }, Sounds);
+            Assert.Equal(Enumerable.Repeat("Sound\\Don.ogg", 3), Sounds);
             Assert.IsType<Bamen_SongLoading>(Screen);
         }
 
@@ -108,7 +114,6 @@ namespace TJA.Tests
             foreach (var key in drum)
             {
                 Press(key.Key);
-                Frame();
                 Assert.Equal(key.Value, Sounds.Last());
             }
             Assert.Equal(5, Sounds.Length);

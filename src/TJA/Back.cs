@@ -9,7 +9,7 @@ namespace TJA
         /// not read in this class.
         /// </summary>
         int alpha = 255;
-        int add = 1;
+        int add = -1;
         int alpha1 = 0;
         int add1 = 10;
         int count = 0;

@@ -14,7 +14,7 @@ namespace Taiko.Bamen
         /// loaded in Hajimari.
         /// </summary>
         public static Texture[] A = new Texture[1039];
-        public static Counter c = new Counter(0, 1039, 5000, true);
+        public static Counter c = new Counter(0, 1038, 5000, true);
 
         int count = 0;
 
@@ -37,6 +37,7 @@ namespace Taiko.Bamen
         public static int Font = DX.CreateFontToHandle("FOT-大江戸勘亭流 Std E", 50, 1, 3, 1, 4);
         Texture txNotes = new Texture("Notes.png");
         Sound Song = new Sound("Songs\\憎悪と醜悪の花束.ogg");
+        bool songStarted = false;
         Input input = new Input();
         TJA.Back back = new TJA.Back();
 
@@ -86,11 +87,12 @@ namespace Taiko.Bamen
             {
                 MainTimer.Start();
             }
-            // The song starts once the timer crosses zero, so chart time 0 lines up with the start
-            // of the song.
-            if (!Song.IsPlaying && MainTimer.Value >= 0)
+            // The song starts once, when the timer crosses zero, so chart time 0 lines up with the
+            // start of the song; it does not start again when it ends.
+            if (!Song.IsPlaying && !songStarted && MainTimer.Value >= 0)
             {
                 Song.Play(true);
+                songStarted = true;
             }
             if (!Song.IsPlaying)
             {

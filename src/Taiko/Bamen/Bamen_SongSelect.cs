@@ -30,7 +30,7 @@ namespace Taiko.Bamen
         /// <summary>
         /// 59 frames for the Counter's 0 to 58 range, loaded in Hajimari.
         /// </summary>
-        Counter c1 = new Counter(0, 59, 20000, true);
+        Counter c1 = new Counter(0, 58, 20000, true);
 
         TJADotNet.TJADotNet TJA = new TJADotNet.TJADotNet(File.ReadAllText("Songs\\憎悪と醜悪の花束.tja", Encoding.GetEncoding("Shift_JIS")));
 
@@ -87,10 +87,10 @@ namespace Taiko.Bamen
             DX.SetDrawMode(DX.DX_DRAWMODE_BILINEAR);
 
             // Two copies 1920 px apart make a seamless horizontal scroll. x grows by 2 per frame
-            // and drops back to 10 after reaching 1920.
+            // and drops back to 0 after reaching 1920.
             DX.DrawGraph(x, y, bg, 1);
             DX.DrawGraph(x - 1920, y, bg, 1);
-            if (x == 1920) x = 10;
+            if (x == 1920) x = 0;
 
             // alpha bounces between 0 and 255 one step per frame to make the coin display blink.
             // It starts at 255 with add -1, so it hits the bounds exactly.
@@ -148,7 +148,8 @@ namespace Taiko.Bamen
 
         public override void Owari()
         {
-            
+            foreach (int graph in new[] { bg, bar, bar_white, sb, tb, rc, nsb }) DX.DeleteGraph(graph);
+            foreach (Texture texture in A) texture.Dispose();
         }
     }
 }
