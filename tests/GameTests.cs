@@ -18,7 +18,7 @@ namespace TJA.Tests
     /// </summary>
     public class GameTests
     {
-        static Taiko_BamenControl Control => Taiko_BamenControl.Singleton_pattern;
+        static Taiko_BamenControl Control => Taiko_BamenControl.Instance;
         readonly StringWriter output = new StringWriter();
 
         public GameTests()
@@ -35,7 +35,7 @@ namespace TJA.Tests
 
         static void Frame()
         {
-            Taiko_Nyuryoku.Singleton_pattern.Taiko_Koushin();
+            Taiko_Nyuryoku.Instance.Taiko_Koushin();
             Control.Koushin();
             Control.Byoga();
         }
@@ -131,7 +131,7 @@ namespace TJA.Tests
         [Fact]
         public void KeyCountsStartAtOneOnTheFrameAKeyGoesDownAndResetOnRelease()
         {
-            var keys = Taiko_Nyuryoku.Singleton_pattern;
+            var keys = Taiko_Nyuryoku.Instance;
             DX.KeyState[32] = 1;
             keys.Taiko_Koushin();
             Assert.Equal(1, keys.Taiko_GetCount(32));

@@ -10,7 +10,7 @@ namespace Taiko
         /// Created by the static constructor, so the first access builds the controller and enters
         /// the boot screen.
         /// </summary>
-        public static Taiko_BamenControl Singleton_pattern { get; private set; }
+        public static Taiko_BamenControl Instance { get; private set; }
 
         /// <summary>
         /// Screen names map to factories, so each change builds a fresh screen with its counters
@@ -40,7 +40,7 @@ namespace Taiko
 
         static Taiko_BamenControl()
         {
-            Singleton_pattern = new Taiko_BamenControl();
+            Instance = new Taiko_BamenControl();
         }
 
         public void Koushin()

@@ -38,10 +38,10 @@ namespace Taiko
                 // same frame.
                 DX.ClearDrawScreen();
 
-                Taiko_Nyuryoku.Singleton_pattern.Taiko_Koushin();
+                Taiko_Nyuryoku.Instance.Taiko_Koushin();
 
-                Taiko_BamenControl.Singleton_pattern.Koushin();
-                Taiko_BamenControl.Singleton_pattern.Byoga();
+                Taiko_BamenControl.Instance.Koushin();
+                Taiko_BamenControl.Instance.Byoga();
 
                 input.Update();
                 // Key code 1 is the Escape key in DxLib. It ends the library, but the loop only

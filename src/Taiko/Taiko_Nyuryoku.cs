@@ -10,11 +10,11 @@ namespace Taiko
     {
         byte[] bytes = new byte[256];
         int[] cntBytes = new int[256];
-        public static Taiko_Nyuryoku Singleton_pattern { get; private set; }
+        public static Taiko_Nyuryoku Instance { get; private set; }
 
         static Taiko_Nyuryoku()
         {
-            Singleton_pattern = new Taiko_Nyuryoku();
+            Instance = new Taiko_Nyuryoku();
         }
 
         public int Taiko_GetCount(int Taiko_key)

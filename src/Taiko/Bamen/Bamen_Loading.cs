@@ -49,7 +49,7 @@ namespace Taiko.Bamen
             // runs afterwards on the old instance.
             if (loadcount == 500)
             {
-                Taiko_BamenControl.Singleton_pattern.ChangeBamen("SongSelect");
+                Taiko_BamenControl.Instance.ChangeBamen("SongSelect");
             }
             loadcount++;
         }

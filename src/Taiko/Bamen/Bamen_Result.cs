@@ -18,9 +18,9 @@ namespace Taiko.Bamen
         {
             // Key 28 is Enter in DxLib. A count of 1 means it fires only on the frame the key goes
             // down.
-            if (Taiko_Nyuryoku.Singleton_pattern.Taiko_GetCount(28) == 1)
+            if (Taiko_Nyuryoku.Instance.Taiko_GetCount(28) == 1)
             {
-                Taiko_BamenControl.Singleton_pattern.ChangeBamen("SongSelect");
+                Taiko_BamenControl.Instance.ChangeBamen("SongSelect");
             }
         }
 

@@ -36,7 +36,7 @@ namespace Taiko.Bamen
             }
             if (loadcount == 300)
             {
-                Taiko_BamenControl.Singleton_pattern.ChangeBamen("Enso");
+                Taiko_BamenControl.Instance.ChangeBamen("Enso");
             }
             loadcount++;
         }

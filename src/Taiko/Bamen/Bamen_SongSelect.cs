@@ -54,29 +54,29 @@ namespace Taiko.Bamen
 
             // Enter plays don and moves on to the loading screen. loadcount starts at 0, so the
             // first press always switches.
-            if (Taiko_Nyuryoku.Singleton_pattern.Taiko_GetCount(28) == 1)
+            if (Taiko_Nyuryoku.Instance.Taiko_GetCount(28) == 1)
             {
                 Taiko_Sound.Don();
                 if (loadcount < 60)
                 {
-                    Taiko_BamenControl.Singleton_pattern.ChangeBamen("SongLoading");
+                    Taiko_BamenControl.Instance.ChangeBamen("SongLoading");
                 }
                 loadcount++;
             }
             // Keys 33 and 36 play don, and 32 and 37 play ka, on the frame the key goes down.
-            if (Taiko_Nyuryoku.Singleton_pattern.Taiko_GetCount(33) == 1)
+            if (Taiko_Nyuryoku.Instance.Taiko_GetCount(33) == 1)
             {
                 Taiko_Sound.Don();
             }
-            if (Taiko_Nyuryoku.Singleton_pattern.Taiko_GetCount(36) == 1)
+            if (Taiko_Nyuryoku.Instance.Taiko_GetCount(36) == 1)
             {
                 Taiko_Sound.Don();
             }
-            if (Taiko_Nyuryoku.Singleton_pattern.Taiko_GetCount(32) == 1)
+            if (Taiko_Nyuryoku.Instance.Taiko_GetCount(32) == 1)
             {
                 Taiko_Sound.Kat();
             }
-            if (Taiko_Nyuryoku.Singleton_pattern.Taiko_GetCount(37) == 1)
+            if (Taiko_Nyuryoku.Instance.Taiko_GetCount(37) == 1)
             {
                 Taiko_Sound.Kat();
             }
