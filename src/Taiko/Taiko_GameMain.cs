@@ -46,8 +46,7 @@ namespace Taiko
                 input.Update();
                 // Key code 1 is the Escape key in DxLib. It ends the library, but the loop only
                 // stops when ProcessMessage returns nonzero.
-                int key = 1;
-                if (input.IsPushedKey(key))
+                if (input.IsPushedKey(1))
                 {
                     DX.DxLib_End();
                 }

@@ -62,21 +62,14 @@ namespace Taiko.Bamen
             c.Tick();
 
             input.Update();
-            // These are DxLib key codes: 32 and 37 play ka, 33 and 36 play don, and 1 is Escape,
-            // which is unused here.
-            int key1 = 32;
-            int key2 = 33;
-            int key3 = 36;
-            int key4 = 37;
-            int key5 = 1;
-
+            // These are DxLib key codes: 32 and 37 play ka, and 33 and 36 play don.
             // IsPushedKey fires only on the frame a key goes down, so holding a key plays the
             // sound just once.
-            if (input.IsPushedKey(key1) || input.IsPushedKey(key4))
+            if (input.IsPushedKey(32) || input.IsPushedKey(37))
             {
                 DX.PlaySoundMem(ka, DX.DX_PLAYTYPE_BACK);
             }
-            if (input.IsPushedKey(key2) || input.IsPushedKey(key3))
+            if (input.IsPushedKey(33) || input.IsPushedKey(36))
             {
                 DX.PlaySoundMem(don, DX.DX_PLAYTYPE_BACK);
             }
