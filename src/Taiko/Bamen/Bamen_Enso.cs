@@ -121,10 +121,10 @@ namespace Taiko.Bamen
                 double t = (nowChip.Time / 1000.0) - MainTimer.Value;
                 // Distance is seconds times BPM times scroll times 2 / 502.8594 times 1.5. For
                 // example, 1 s at 120 BPM and scroll 1 gives about 0.716 px past JudgeX.
-                int xxx = JudgeX + (int)(t * nowChip.BPM * nowChip.Scroll * 2 / 502.8594 * 1.5);
+                int noteX = JudgeX + (int)(t * nowChip.BPM * nowChip.Scroll * 2 / 502.8594 * 1.5);
                 // Notes left of the judge line are hidden. Visibility is worked out again every
                 // frame, so nothing stays hidden for good.
-                if (xxx < JudgeX && nowChip.IsNote)
+                if (noteX < JudgeX && nowChip.IsNote)
                 {
                     nowChip.IsHitted = true;
                     nowChip.CanShow = false;
@@ -138,19 +138,19 @@ namespace Taiko.Bamen
                 {
                     if (nowChip.NoteType == TJADotNet.Format.Notes.Don)
                     {
-                        txNotes.Draw(xxx, 290, new Rectangle(195, 0, 195, 195));
+                        txNotes.Draw(noteX, 290, new Rectangle(195, 0, 195, 195));
                     }
                     if (nowChip.NoteType == TJADotNet.Format.Notes.Kat)
                     {
-                        txNotes.Draw(xxx, 290, new Rectangle(390, 0, 195, 195));
+                        txNotes.Draw(noteX, 290, new Rectangle(390, 0, 195, 195));
                     }
                     if (nowChip.NoteType == TJADotNet.Format.Notes.DonBig)
                     {
-                        txNotes.Draw(xxx, 290, new Rectangle(585, 0, 195, 195));
+                        txNotes.Draw(noteX, 290, new Rectangle(585, 0, 195, 195));
                     }
                     if (nowChip.NoteType == TJADotNet.Format.Notes.KatBig)
                     {
-                        txNotes.Draw(xxx, 290, new Rectangle(780, 0, 195, 195));
+                        txNotes.Draw(noteX, 290, new Rectangle(780, 0, 195, 195));
                     }
                 }
             }
