@@ -8,24 +8,24 @@ namespace TJA
         /// <summary>
         /// 1039 frames, the same images as the play screen's mascot.
         /// </summary>
-        public static Texture[] A = new Texture[1039];
-        public static Counter c = new Counter(0, 1038, 5000, true);
+        public static Texture[] CharaFrames = new Texture[1039];
+        public static Counter CharaCounter = new Counter(0, 1038, 5000, true);
 
         public void Draw()
         {
             // The first call starts the counter and loads all 1039 textures; every call draws one
             // frame.
-            if (c.State == TimerState.Ready)
+            if (CharaCounter.State == TimerState.Ready)
             {
-                c.Start();
+                CharaCounter.Start();
                 for (int i = 0; i < 1039; i++)
                 {
-                    A[i] = new Texture("Texture\\Enso\\Chara\\Normal\\" + i.ToString() + ".png");
+                    CharaFrames[i] = new Texture("Texture\\Enso\\Chara\\Normal\\" + i.ToString() + ".png");
                 }
             }
 
-            c.Tick();
-            A[c.Value].Draw(-50, -50);
+            CharaCounter.Tick();
+            CharaFrames[CharaCounter.Value].Draw(-50, -50);
         }
     }
 }

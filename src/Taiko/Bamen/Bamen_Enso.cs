@@ -13,8 +13,8 @@ namespace Taiko.Bamen
         /// There are 1039 frames, which fills the 0 to 1038 range of the Counter. The frames are
         /// loaded in Hajimari.
         /// </summary>
-        public static Texture[] A = new Texture[1039];
-        public static Counter c = new Counter(0, 1038, 5000, true);
+        public static Texture[] CharaFrames = new Texture[1039];
+        public static Counter CharaCounter = new Counter(0, 1038, 5000, true);
 
         int count = 0;
 
@@ -48,18 +48,18 @@ namespace Taiko.Bamen
 
         public override void Hajimari()
         {
-            c.Start();
+            CharaCounter.Start();
             // Loads every mascot frame synchronously on entry, so the first frame of play is
             // delayed until all the frames are read.
             for (int i = 0; i < 1039; i++)
             {
-                A[i] = new Texture("Texture\\Enso\\Chara\\Normal\\" + i.ToString() + ".png");
+                CharaFrames[i] = new Texture("Texture\\Enso\\Chara\\Normal\\" + i.ToString() + ".png");
             }
         }
 
         public override void Koushin()
         {
-            c.Tick();
+            CharaCounter.Tick();
 
             input.Update();
             // These are DxLib key codes: 32 and 37 play ka, and 33 and 36 play don.
@@ -103,7 +103,7 @@ namespace Taiko.Bamen
             back.BackGBUP();
             back.Line();
 
-            A[c.Value].Draw(-50, -50);
+            CharaFrames[CharaCounter.Value].Draw(-50, -50);
 
             JudgeX = 520;
             txNotes.BlendMode = BlendMode.Add;

@@ -26,11 +26,11 @@ namespace Taiko.Bamen
         int rc = DX.LoadGraph("Texture\\SongSelect\\Remnant_Coins.png");
         int nsb = DX.LoadGraph("Texture\\SongSelect\\NowSong_Base.png");
 
-        Texture[] A = new Texture[59];
+        Texture[] CharaFrames = new Texture[59];
         /// <summary>
         /// 59 frames for the Counter's 0 to 58 range, loaded in Hajimari.
         /// </summary>
-        Counter c1 = new Counter(0, 58, 20000, true);
+        Counter charaCounter = new Counter(0, 58, 20000, true);
 
         TJADotNet.TJADotNet TJA = new TJADotNet.TJADotNet(File.ReadAllText("Songs\\憎悪と醜悪の花束.tja", Encoding.GetEncoding("Shift_JIS")));
 
@@ -41,16 +41,16 @@ namespace Taiko.Bamen
 
         public override void Hajimari()
         {
-            c1.Start();
+            charaCounter.Start();
             for (int i = 0; i < 59; i++)
             {
-                A[i] = new Texture("Texture\\SongSelect\\Chara\\Normal\\" + i.ToString() + ".png");
+                CharaFrames[i] = new Texture("Texture\\SongSelect\\Chara\\Normal\\" + i.ToString() + ".png");
             }
         }
 
         public override void Koushin()
         {
-            c1.Tick();
+            charaCounter.Tick();
 
             // Enter plays don and moves on to the loading screen. loadcount starts at 0, so the
             // first press always switches.
@@ -110,7 +110,7 @@ namespace Taiko.Bamen
 
             DX.DrawGraph(0, 0, nsb, 1);
 
-            A[c1.Value].Draw(20, 580);
+            CharaFrames[charaCounter.Value].Draw(20, 580);
 
             int width = 942;
             int height = 136;
@@ -149,7 +149,7 @@ namespace Taiko.Bamen
         public override void Owari()
         {
             foreach (int graph in new[] { bg, bar, bar_white, sb, tb, rc, nsb }) DX.DeleteGraph(graph);
-            foreach (Texture texture in A) texture.Dispose();
+            foreach (Texture texture in CharaFrames) texture.Dispose();
         }
     }
 }
