@@ -116,11 +116,11 @@ namespace Taiko.Bamen
             for (int i = this.TJA.Chart.Courses[3].Chip.Common.Count - 1; i >= 0; i--)
             {
                 var nowChip = this.TJA.Chart.Courses[3].Chip.Common[i];
-                // Takes seconds until the chip's time, using the chip time divided by 1000 and the
+                // Milliseconds until the chip's time, using the chip time divided by 1000 and the
                 // timer value.
                 double t = (nowChip.Time / 1000.0) - MainTimer.Value;
-                // Distance is seconds times BPM times scroll times 2 / 502.8594 times 1.5. For
-                // example, 1 s at 120 BPM and scroll 1 gives about 0.716 px past JudgeX.
+                // Distance is milliseconds times BPM times scroll times 2 / 502.8594 times 1.5. For
+                // example, 1 ms at 120 BPM and scroll 1 gives about 0.716 px past JudgeX.
                 int noteX = JudgeX + (int)(t * nowChip.BPM * nowChip.Scroll * 2 / 502.8594 * 1.5);
                 // Notes left of the judge line are hidden. Visibility is worked out again every
                 // frame, so nothing stays hidden for good.
