@@ -18,7 +18,7 @@ namespace TJA
             if (CharaCounter.State == TimerState.Ready)
             {
                 CharaCounter.Start();
-                for (int i = 0; i < 1039; i++)
+                for (int i = 0; i < CharaFrames.Length; i++)
                 {
                     CharaFrames[i] = new Texture("Texture\\Enso\\Chara\\Normal\\" + i.ToString() + ".png");
                 }

@@ -51,7 +51,7 @@ namespace Taiko.Bamen
             CharaCounter.Start();
             // Loads every mascot frame synchronously on entry, so the first frame of play is
             // delayed until all the frames are read.
-            for (int i = 0; i < 1039; i++)
+            for (int i = 0; i < CharaFrames.Length; i++)
             {
                 CharaFrames[i] = new Texture("Texture\\Enso\\Chara\\Normal\\" + i.ToString() + ".png");
             }

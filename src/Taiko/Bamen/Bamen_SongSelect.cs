@@ -42,7 +42,7 @@ namespace Taiko.Bamen
         public override void Hajimari()
         {
             charaCounter.Start();
-            for (int i = 0; i < 59; i++)
+            for (int i = 0; i < CharaFrames.Length; i++)
             {
                 CharaFrames[i] = new Texture("Texture\\SongSelect\\Chara\\Normal\\" + i.ToString() + ".png");
             }
